@@ -585,7 +585,7 @@ public class Castle : MonoBehaviour {
             {
                 for (int j = 0; j < units.Count; ++j)
                 {
-                    if (units[j].status == UnitStatus.NONE)
+                    if (units[j].status == UnitStatus.WAIT)
                     {
                         units[j].status = UnitStatus.ATTACK;
                     }
