@@ -46,7 +46,10 @@ public static class Player
     static string Act(string error)
     {
         if (error != null) return error + "\n";
+        string level = Engine.LoadedLevel;
         Engine.Frame();
+        // A newly loaded level gets its first frame before the next input, as on screen.
+        if (Engine.LoadedLevel != level) Engine.Frame();
         return "";
     }
 

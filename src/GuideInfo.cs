@@ -133,7 +133,9 @@ public class GuideInfo : MonoBehaviour
     }
     public void showStepDelay(int step)
     {
-        StartCoroutine(showStepDelay2(step));
+        // Runs on Main, which stays active: the guide panel deactivates itself after its fade-out,
+        // which would stop the delay.
+        Main.getInstance().StartCoroutine(showStepDelay2(step));
     }
     IEnumerator showStepDelay2(int step)
     {

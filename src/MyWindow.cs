@@ -66,7 +66,11 @@ public class MyWindow:MonoBehaviour
 	{
 		basicPanel.gameObject.SetActive(false);
 		
-		Main.getInstance().isPaused = false;
+		// The start menu has no Main to resume.
+		if(Main.getInstance() != null)
+		{
+			Main.getInstance().isPaused = false;
+		}
 	}
 	
 	public void pre(GameObject button)
