@@ -77,7 +77,7 @@ public class Config : MonoBehaviour {
 
     /// <summary>
     /// Returns only the level-1 range, so ROBINHOOD gets 450 here although its higher levels use
-    /// 350. arrowTower has no case, so it logs an error and returns 0.
+    /// 350.
     /// </summary>
     public static float getAttackRangeByUnitType(UnitType type)
     {
@@ -93,6 +93,7 @@ public class Config : MonoBehaviour {
             case UnitType.robinhood: return ROBINHOOD_ATTACK_RANGE[1];
             case UnitType.lancelot: return LANCELOT_ATTACK_RANGE[1];
             case UnitType.archmage: return ARCHMAGE_ATTACK_RANGE[1];
+            case UnitType.arrowTower: return ARROWTOWER_ATTACK_RANGE[1];
         }
         Debug.LogError("出错了！没有给新兵种的死亡加分赋值！");
         return 0;

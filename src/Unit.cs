@@ -291,7 +291,7 @@ public class Unit : UnitBasic
 
         if (!isEnemy)
         {
-            _life *= (4 + Main.getInstance().sysConfig.RANK / 2) / 5;
+            _life *= (4 + Main.getInstance().sysConfig.RANK / 2) / 5f;
         }
 
         if (!isEnemy && lifeSlider.value <= 0.3f)
@@ -1096,7 +1096,7 @@ public class Unit : UnitBasic
             }
             // The unit is destroyed once the fade reaches zero. The return keeps dead units out of
             // all combat logic while they fade.
-            if (sp.alpha <= 0)
+            if (basicPanel.alpha <= 0)
             {
                 destorySelf();
             }

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 /// <summary>Drives the host's own levels and commands, as a fresh run of the program would.</summary>
 static class Play
@@ -61,5 +62,26 @@ static class Play
     {
         for (float t = 0; t < seconds && !condition(); t += 1) Do("wait 1");
         return condition();
+    }
+
+    /// <summary>Taps a building tile and waits until it is built.</summary>
+    public static void Build(Main main, params string[] buildings)
+    {
+        foreach (string name in buildings)
+        {
+            Do("click " + name);
+            Building tile = main.buildings.First(b => b.type.ToString() == name);
+            Assert.True(WaitFor(() => tile.status == BuildingStatus.builded, 60), name);
+        }
+    }
+
+    /// <summary>Taps a unit button and waits until the unit has come out.</summary>
+    public static Unit Train(Main main, string unit)
+    {
+        Castle castle = main.myCastleInstance;
+        int before = castle.units.Count;
+        Do("click " + unit);
+        Assert.True(WaitFor(() => castle.units.Count > before, 60), unit);
+        return castle.units.Last();
     }
 }
