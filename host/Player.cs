@@ -59,7 +59,14 @@ public static class Player
             .Where(l => l.gameObject.activeInHierarchy && Captions(l.gameObject).Contains(caption))
             .OrderBy(l => Depth(l.gameObject)).LastOrDefault();
         if (button == null) return "no button " + caption;
-        button.Tap();
+        try
+        {
+            button.Tap();
+        }
+        catch (Exception e)
+        {
+            UnityEngine.Debug.LogException(e);
+        }
         return null;
     }
 

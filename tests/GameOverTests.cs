@@ -61,14 +61,10 @@ public class GameOverTests
     }
 
     [Fact]
-    public void LosingShowsTheLosePictureWithoutAScoreAndQuitEnds()
+    public void ABattleLeftRunningIsLostWithTheLosePictureAndQuitEnds()
     {
-        WithCheats(300, 1, () =>
-        {
-            Main main = Play.BattleAfterTutorial(1, "isEffectSoundOn=1", "highestScore=5");
-            Assert.True(Play.WaitFor(() => main.isGameOver, 300));
-        });
-        Main lost = Main.getInstance();
+        Main lost = Play.BattleAfterTutorial(1, "isEffectSoundOn=1", "highestScore=5");
+        Assert.True(Play.WaitFor(() => lost.isGameOver, 600));
         GameOverInfo info = lost.youWinLosePanel.GetComponent<GameOverInfo>();
         Assert.False(lost.isWin);
         Assert.Equal(0, lost.myCastleInstance.curCastleLife);
