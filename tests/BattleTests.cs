@@ -109,7 +109,6 @@ public class BattleTests
         Assert.True(Castle.isMyArrowTowerInCastle);
         Assert.Equal("0/5", my.unitLabel.text);
 
-        Unit enemy = main.enemyCastleInstance.units.FirstOrDefault();
         Assert.True(Play.WaitFor(() => tower.exp > 0, 120));
         Assert.Contains(main.bullets, b => b.type == BulletType.arrow);
 

@@ -34,11 +34,18 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
+    public Vector3 from;
+    public Vector3 to;
+
     float factor;
 
-    protected abstract void OnUpdate(float f);
+    /// <summary>The animated value: a scale or a position.</summary>
+    protected abstract Vector3 Value { get; set; }
 
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+    void OnUpdate(float f) { Value = from * (1f - f) + to * f; }
+
+    /// <summary>Starts (or restarts) the object's tween of type T from its current value to the given one.</summary>
+    protected static T Begin<T>(GameObject go, float duration, Vector3 target) where T : UITweener
     {
         T comp = null;
         foreach (T t in go.GetComponents<T>()) comp = t;
@@ -47,14 +54,14 @@ public abstract class UITweener : MonoBehaviour
         comp.factor = 0;
         comp.method = Method.Linear;
         comp.enabled = true;
+        comp.from = comp.Value;
+        comp.to = target;
+        if (duration <= 0)
+        {
+            comp.OnUpdate(1f);
+            comp.enabled = false;
+        }
         return comp;
-    }
-
-    protected void Finish(float duration)
-    {
-        if (duration > 0) return;
-        OnUpdate(1f);
-        enabled = false;
     }
 
     void Update()
@@ -75,34 +82,22 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenScale : UITweener
 {
-    public Vector3 from;
-    public Vector3 to;
-
-    protected override void OnUpdate(float f) { transform.localScale = from * (1f - f) + to * f; }
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+    protected override Vector3 Value
     {
-        TweenScale comp = Begin<TweenScale>(go, duration);
-        comp.from = go.transform.localScale;
-        comp.to = scale;
-        comp.Finish(duration);
-        return comp;
+        get { return transform.localScale; }
+        set { transform.localScale = value; }
     }
+
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale) { return Begin<TweenScale>(go, duration, scale); }
 }
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from;
-    public Vector3 to;
-
-    protected override void OnUpdate(float f) { transform.localPosition = from * (1f - f) + to * f; }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    protected override Vector3 Value
     {
-        TweenPosition comp = Begin<TweenPosition>(go, duration);
-        comp.from = go.transform.localPosition;
-        comp.to = pos;
-        comp.Finish(duration);
-        return comp;
+        get { return transform.localPosition; }
+        set { transform.localPosition = value; }
     }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, pos); }
 }

@@ -49,7 +49,7 @@ namespace UnityEngine
         /// <summary>Every method called on the activity, in order.</summary>
         public static readonly List<string> calls = new List<string>();
 
-        readonly string className;
+        protected readonly string className;
 
         public AndroidJavaObject(string className) { this.className = className; }
 
@@ -62,9 +62,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        readonly string className;
-
-        public AndroidJavaClass(string className) : base(className) { this.className = className; }
+        public AndroidJavaClass(string className) : base(className) { }
 
         public T GetStatic<T>(string fieldName) where T : AndroidJavaObject
         {
