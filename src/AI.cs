@@ -390,14 +390,12 @@ public class AI : MonoBehaviour
             && UnityEngine.Random.Range(0, 100) < 80
             )
         {
-            // When the cheat flag is off, this branch still returns, so no building after the
-            // arrow tower in the chain is attempted while the arrow tower's conditions hold.
+            // When the cheat flag is off, the decision goes on to the next building in the chain.
             if (Cheat.IS_AI_CAN_BUILD_ARROWTOWER)
             {
                 this.castle.BuildArrowTower();
+                return;
             }
-
-            return;
         }
 
         if (!this.castle.isHaveMagicRoom
@@ -510,8 +508,7 @@ public class AI : MonoBehaviour
         if (castle.isHaveStable && isCanBuyUnit(UnitType.knight) && castle.units.Count >= RatioCfg.KNIGHT_TRAIN_MIN_NUM)
         {
             float value = (float)getUnitNumByType(UnitType.knight) / (float)castle.units.Count;
-            // The knight share is compared against BOWMAN_RATIO, not a knight ratio.
-            if (value < RatioCfg.BOWMAN_RATIO)
+            if (value < RatioCfg.KNIGHT_RATIO)
             {
                 knightTrainingStatus = TrainingStatus.training;
                 this.castle.BuyUnit(UnitType.knight);
@@ -704,6 +701,7 @@ public class AI : MonoBehaviour
         if (_isEnemy)
         {
             this.castle.isHaveArrowTower = false;
+            this.arrowTowerBuildingProgress = 0;
         }
     }
 }

@@ -1538,8 +1538,7 @@ public class Castle : MonoBehaviour {
             return null;
         }
 
-        // units[0] is used as the starting unit even if it is dead; dead units are only skipped on
-        // the enemy side.
+        // units[0] is used as the starting unit even if it is dead; later dead units are skipped.
         Unit frontestUnit = units[0];
 
         if (isEnemy)
@@ -1559,7 +1558,8 @@ public class Castle : MonoBehaviour {
             //越大则越往前
             for (int i = 1; i < units.Count; i++)
             {
-                if (units[i].transform.localPosition.x > frontestUnit.transform.localPosition.x)
+                if (units[i].transform.localPosition.x > frontestUnit.transform.localPosition.x
+                    && !units[i].isDead)
                 {
                     frontestUnit = units[i];
                 }

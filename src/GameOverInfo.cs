@@ -53,7 +53,7 @@ public class GameOverInfo : MyWindow
         // capped at 24.
         int deltaS = sec % 60;
         int deltaM = (sec-deltaS)/60 % 60;
-        int deltaH = (sec - deltaS - deltaM*60) /60;
+        int deltaH = (sec - deltaS - deltaM*60) /3600;
 
         string deltaSStr = deltaS.ToString();
         if (deltaS < 10)

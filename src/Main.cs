@@ -731,8 +731,7 @@ public class Main:MonoBehaviour
 		if(!clip){
 			return;
 		}
-		// Each call adds a new AudioSource component that is never removed, so repeated calls keep
-		// adding components.
+		// Each call adds its own AudioSource component, removed when the clip has played.
 		AudioSource audioSource = this.gameObject.AddComponent<AudioSource>();
 		audioSource.clip = clip;
 		audioSource.minDistance = 1;
@@ -740,6 +739,7 @@ public class Main:MonoBehaviour
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
 		audioSource.transform.localPosition = this.transform.localPosition;
 		audioSource.Play();
+		Destroy(audioSource, clip.length);
 	}
 	
 	public void initSpeed()

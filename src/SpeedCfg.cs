@@ -193,10 +193,7 @@ public class SpeedCfg : MonoBehaviour {
 	public static float MAGICROOM_BUILD_SPEED=0.1f*Cheat.BUILDING_BEISHU;
 	public static float STABLE_BUILD_SPEED=0.05f*Cheat.BUILDING_BEISHU;
 	public static float CANONROOM_BUILD_SPEED=0.05f*Cheat.BUILDING_BEISHU;
-	/// <summary>
-	/// The pub is scaled by TRAINING_BEISHU, while every other building uses BUILDING_BEISHU.
-	/// </summary>
-	public static float PUB_BUILD_SPEED=0.05f*Cheat.TRAINING_BEISHU;
+	public static float PUB_BUILD_SPEED=0.05f*Cheat.BUILDING_BEISHU;
 	public static float ARROWTOWER_BUILD_SPEED=0.1f*Cheat.BUILDING_BEISHU;
 	public static float MILL_BUILD_SPEED=0.1f*Cheat.BUILDING_BEISHU;
 	

@@ -121,7 +121,7 @@ public class SysConfig : INotifyPropertyChanged {
     }
 
     /// <summary>
-    /// Only the file name; ConfigXMLLocalPath adds the RootPath value to the front.
+    /// Only the file name; GameData joins it to the folder ConfigXMLLocalPath, which is RootPath.
     /// </summary>
     public static string ConfigFileName
     {

@@ -884,9 +884,8 @@ public class Unit : UnitBasic
 
         level = _level;
 
-        // Starting life is always read from the footman table, whatever the unit type. getMaxLife,
-        // in contrast, reads each type's own table.
-        life = LifeCfg.FOOTMAN_LIFE[level];
+        // Starting life is the full life of the unit's own type at its level.
+        life = getMaxLife();
 
         if (type == UnitType.lancelot)
         {
@@ -1955,15 +1954,15 @@ public class Unit : UnitBasic
             return null;
         }
 
-        // Picks the friend with the lowest absolute life, not the lowest ratio. If even that
-        // friend is at 99% or more of its maximum, no one is healed.
+        // Picks the friend with the lowest share of its maximum life. If even that friend is at
+        // 99% or more of its maximum, no one is healed.
         float minLife = int.MaxValue;
         int index = 0;
         for (int i = 0; i < tempUnits.Count; i++)
         {
-            if (tempUnits[i].life < minLife)
+            if (tempUnits[i].life / tempUnits[i].getMaxLife() < minLife)
             {
-                minLife = tempUnits[i].life;
+                minLife = tempUnits[i].life / tempUnits[i].getMaxLife();
                 index = i;
             }
         }

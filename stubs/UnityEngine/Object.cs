@@ -49,6 +49,11 @@ namespace UnityEngine
             if (!IsNull(obj)) Engine.pendingDestroy.Add(obj);
         }
 
+        public static void Destroy(Object obj, float t)
+        {
+            if (!IsNull(obj)) Engine.timedDestroy.Add((obj, Time.time + t));
+        }
+
         public static Object Instantiate(Object original) { return Clone(original); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }

@@ -109,7 +109,10 @@ namespace UnityEngine
 
     public class RenderTexture : Texture { }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
     public class Material : Object
     {
