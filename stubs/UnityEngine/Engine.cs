@@ -15,8 +15,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        internal static readonly List<Object> pendingDestroy = new List<Object>();
-        internal static readonly List<(Object obj, float at)> timedDestroy = new List<(Object, float)>();
+        internal static readonly List<(Object obj, float at)> pendingDestroy = new List<(Object, float)>();
         static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
         static string pendingLevel;
 
@@ -31,7 +30,6 @@ namespace UnityEngine
             objects.Clear();
             behaviours.Clear();
             pendingDestroy.Clear();
-            timedDestroy.Clear();
             pendingLevel = null;
             LoadedLevel = null;
             QuitRequested = false;
@@ -80,10 +78,8 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Live())
                 foreach (Coroutine co in mb.coroutines.ToList())
                     if (Time.time >= co.resumeAt && mb.coroutines.Contains(co)) Step(mb, co);
-            pendingDestroy.AddRange(timedDestroy.Where(d => Time.time >= d.at).Select(d => d.obj));
-            timedDestroy.RemoveAll(d => Time.time >= d.at);
-            foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
-            pendingDestroy.Clear();
+            foreach (var due in pendingDestroy.Where(d => Time.time >= d.at).ToList()) DestroyNow(due.obj);
+            pendingDestroy.RemoveAll(d => Time.time >= d.at);
             Sweep();
             if (pendingLevel != null) SwitchLevel();
         }

@@ -46,12 +46,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (!IsNull(obj)) Engine.pendingDestroy.Add(obj);
+            Destroy(obj, 0);
         }
 
         public static void Destroy(Object obj, float t)
         {
-            if (!IsNull(obj)) Engine.timedDestroy.Add((obj, Time.time + t));
+            if (!IsNull(obj)) Engine.pendingDestroy.Add((obj, Time.time + t));
         }
 
         public static Object Instantiate(Object original) { return Clone(original); }
