@@ -548,9 +548,9 @@ public class AI : MonoBehaviour
     private void tryToBuildAndTrain()
     {
         // Range(-3, 3) with ints returns -3 to 2; the Floor and casts leave that value unchanged.
-        int floatValue = (int)Mathf.Floor((float)UnityEngine.Random.Range(-3, 3));
+        int randomMargin = (int)Mathf.Floor((float)UnityEngine.Random.Range(-3, 3));
         // The comparison uses enemyCastleInstance, so it assumes this AI plays the enemy castle.
-        if (Main.getInstance().myCastleInstance.units.Count > Main.getInstance().enemyCastleInstance.units.Count + floatValue
+        if (Main.getInstance().myCastleInstance.units.Count > Main.getInstance().enemyCastleInstance.units.Count + randomMargin
             && castle.units.Count < castle.getMaxUnit())
         {
             tryToTrain();

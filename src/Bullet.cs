@@ -49,20 +49,20 @@ public class Bullet : UnitBasic{
 			remove();
 		}else{
 			if(basicPanel && !isDead){
-				bool getPanel2 = false;
+				bool isArrived = false;
 				// A bullet that has passed its target's x position, in its own direction of
 				// travel, counts as arrived.
 				if(isEnemy){
 					if(basicPanel.transform.localPosition.x < targetBasicPanel.transform.localPosition.x){
-						getPanel2 = true;
+						isArrived = true;
 					}
 				}else{
 					if(basicPanel.transform.localPosition.x > targetBasicPanel.transform.localPosition.x){
-						getPanel2 = true;
+						isArrived = true;
 					}
 				}
 				
-				if(getPanel2){
+				if(isArrived){
 					remove();
 				}
 			}

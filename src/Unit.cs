@@ -479,7 +479,7 @@ public class Unit : UnitBasic
         {
             float robinHoodUp = 1.0f;
             float archmageMagicianUp = 1.0f;
-            float archmageArchPrayerUp = 1.0f;
+            float archmagePrayerUp = 1.0f;
             if (castle.isHaveRobinhoodInScene)
             {
                 // Hero boosts index the power tables by the hero's level, while the unit's own
@@ -489,7 +489,7 @@ public class Unit : UnitBasic
             if (castle.isHaveArchmageInScene)
             {
                 archmageMagicianUp = PowerCfg.ARCHMAGE_UP_POWER[castle.Archmage.level];
-                archmageArchPrayerUp = PowerCfg.ARCHMAGE_UP_POWER[castle.Archmage.level];
+                archmagePrayerUp = PowerCfg.ARCHMAGE_UP_POWER[castle.Archmage.level];
             }
 
 
@@ -513,7 +513,7 @@ public class Unit : UnitBasic
             }
             else if (type == UnitType.prayer)
             {
-                return PowerCfg.PRAYER_ATTACK_POWER[0] * ExpCfg.LEVEL_BEISHU[level - 1] * archmageArchPrayerUp;
+                return PowerCfg.PRAYER_ATTACK_POWER[0] * ExpCfg.LEVEL_BEISHU[level - 1] * archmagePrayerUp;
             }
             else if (type == UnitType.magician)
             {
@@ -554,15 +554,15 @@ public class Unit : UnitBasic
     {
         get
         {
-            float archlancelotDefendUp = 1.0f;
+            float lancelotDefendUp = 1.0f;
             if (castle.isHaveLancelotInScene)
             {
-                archlancelotDefendUp = PowerCfg.LANCELOT_UP_POWER[castle.Lancelot.level];
+                lancelotDefendUp = PowerCfg.LANCELOT_UP_POWER[castle.Lancelot.level];
             }
 
             if (type == UnitType.footman)
             {
-                return PowerCfg.FOOTMAN_DEFEND_POWER[0] * ExpCfg.LEVEL_BEISHU[level - 1] * Cheat.DEFENDE_POWER_BEISHU * archlancelotDefendUp;
+                return PowerCfg.FOOTMAN_DEFEND_POWER[0] * ExpCfg.LEVEL_BEISHU[level - 1] * Cheat.DEFENDE_POWER_BEISHU * lancelotDefendUp;
             }
             else if (type == UnitType.bowman)
             {
@@ -578,7 +578,7 @@ public class Unit : UnitBasic
             }
             else if (type == UnitType.knight)
             {
-                return PowerCfg.KNIGHT_DEFEND_POWER[0] * ExpCfg.LEVEL_BEISHU[level - 1] * archlancelotDefendUp;
+                return PowerCfg.KNIGHT_DEFEND_POWER[0] * ExpCfg.LEVEL_BEISHU[level - 1] * lancelotDefendUp;
             }
             else if (type == UnitType.canon)
             {
