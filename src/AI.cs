@@ -477,7 +477,7 @@ public class AI : MonoBehaviour
         {
             // The count includes a unit in training, so a prayer already queued counts toward its
             // own ratio; for example 1 of 10 gives 0.1.
-            float value = (float)getUnitNumByType(UnitType.prayer) / (float)castle.units.Count;
+            float value = (float)getUnitNumByType(UnitType.prayer) / castle.units.Count;
             if (value < RatioCfg.PRAYER_RATIO)
             {
                 prayerTrainingStatus = TrainingStatus.training;
@@ -487,7 +487,7 @@ public class AI : MonoBehaviour
         }
         if (castle.isHaveBlackSmith && isCanBuyUnit(UnitType.bowman) && castle.units.Count >= RatioCfg.BOWMAN_TRAIN_MIN_NUM)
         {
-            float value = (float)getUnitNumByType(UnitType.bowman) / (float)castle.units.Count;
+            float value = (float)getUnitNumByType(UnitType.bowman) / castle.units.Count;
             if (value < RatioCfg.BOWMAN_RATIO)
             {
                 bowmanTrainingStatus = TrainingStatus.training;
@@ -497,7 +497,7 @@ public class AI : MonoBehaviour
         }
         if (castle.isHaveMagicRoom && isCanBuyUnit(UnitType.magician) && castle.units.Count >= RatioCfg.MAGICIAN_TRAIN_MIN_NUM)
         {
-            float value = (float)getUnitNumByType(UnitType.magician) / (float)castle.units.Count;
+            float value = (float)getUnitNumByType(UnitType.magician) / castle.units.Count;
             if (value < RatioCfg.MAGICIAN_RATIO)
             {
                 magicianTrainingStatus = TrainingStatus.training;
@@ -507,7 +507,7 @@ public class AI : MonoBehaviour
         }
         if (castle.isHaveStable && isCanBuyUnit(UnitType.knight) && castle.units.Count >= RatioCfg.KNIGHT_TRAIN_MIN_NUM)
         {
-            float value = (float)getUnitNumByType(UnitType.knight) / (float)castle.units.Count;
+            float value = (float)getUnitNumByType(UnitType.knight) / castle.units.Count;
             if (value < RatioCfg.KNIGHT_RATIO)
             {
                 knightTrainingStatus = TrainingStatus.training;
@@ -517,7 +517,7 @@ public class AI : MonoBehaviour
         }
         if (castle.isHaveCanonRoom && isCanBuyUnit(UnitType.canon) && castle.units.Count >= RatioCfg.CANON_TRAIN_MIN_NUM)
         {
-            float value = (float)getUnitNumByType(UnitType.canon) / (float)castle.units.Count;
+            float value = (float)getUnitNumByType(UnitType.canon) / castle.units.Count;
             if (value < RatioCfg.CANON_RATIO)
             {
                 canonTrainingStatus = TrainingStatus.training;
@@ -547,8 +547,8 @@ public class AI : MonoBehaviour
     /// </summary>
     private void tryToBuildAndTrain()
     {
-        // Range(-3, 3) with ints returns -3 to 2; the Floor and casts leave that value unchanged.
-        int randomMargin = (int)Mathf.Floor((float)UnityEngine.Random.Range(-3, 3));
+        // Range(-3, 3) with ints returns -3 to 2.
+        int randomMargin = UnityEngine.Random.Range(-3, 3);
         // The comparison uses enemyCastleInstance, so it assumes this AI plays the enemy castle.
         if (Main.getInstance().myCastleInstance.units.Count > Main.getInstance().enemyCastleInstance.units.Count + randomMargin
             && castle.units.Count < castle.getMaxUnit())

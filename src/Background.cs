@@ -39,6 +39,6 @@ public class Background : MonoBehaviour
         this.backgroundSp.transform.localScale = new Vector3(1, 1, 1);
         // Offsets by half the width left and half the height up, which places the sprite's center
         // on the parent origin when its pivot is the top-left corner.
-        this.backgroundSp.transform.localPosition = new Vector3((-1) * (int)(this.backgroundSp.width / 2), (int)(this.backgroundSp.height / 2), 0);
+        this.backgroundSp.transform.localPosition = new Vector3((-1) * (this.backgroundSp.width / 2), this.backgroundSp.height / 2, 0);
     }
 }

@@ -11,7 +11,7 @@ public class CastUI : MonoBehaviour {
 	/// <summary>
 	/// The start time begins at int.MinValue so the effect is inactive until it is assigned.
 	/// </summary>
-	public float startTime = -2147483648;
+	public float startTime = int.MinValue;
 	
 	bool isActived;
 	

@@ -200,8 +200,7 @@ public class Main:MonoBehaviour
 		{
 			this.gameObject.AddComponent<Building>();
 		}
-		Building[] buildingArr = new Building[]{};
-		buildingArr = this.gameObject.GetComponents<Building>();
+		Building[] buildingArr = this.gameObject.GetComponents<Building>();
 		
 		for(int i = 0; i < buildingArr.Length; i++)
 		{
@@ -249,8 +248,7 @@ public class Main:MonoBehaviour
 		{
 			this.gameObject.AddComponent<Castle>();
 		}
-		Castle[] castleArr = new Castle[]{};
-		castleArr = this.gameObject.GetComponents<Castle>();
+		Castle[] castleArr = this.gameObject.GetComponents<Castle>();
 		for(int i = 0; i < castleArr.Length; i++)
 		{
 			// The first Castle component is the player's and the second the enemy's; any Castle
@@ -285,9 +283,7 @@ public class Main:MonoBehaviour
 		{
 			this.gameObject.AddComponent<UnitBtn>();
 		}
-		UnitBtn[] unitBtnArr = new UnitBtn[]{};
-		
-		unitBtnArr = this.gameObject.GetComponents<UnitBtn>();
+		UnitBtn[] unitBtnArr = this.gameObject.GetComponents<UnitBtn>();
 		
 		for(int i = 0; i < unitBtnArr.Length; i++)
 		{

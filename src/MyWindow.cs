@@ -31,9 +31,7 @@ public class MyWindow:MonoBehaviour
 			this.gameObject.AddComponent<MyUIBtn>();
 		}
 		
-		MyUIBtn[] btnArr = new MyUIBtn[]{};
-		
-		btnArr = this.gameObject.GetComponents<MyUIBtn>();
+		MyUIBtn[] btnArr = this.gameObject.GetComponents<MyUIBtn>();
 		
 		preBtn = btnArr[0];
 		nextBtn = btnArr[1];

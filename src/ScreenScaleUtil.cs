@@ -80,7 +80,7 @@ public static class ScreenScaleUtil
         else
         {
             //与设定的分辨率宽高比相比较
-            if ((float)Screen.width / (float)Screen.height < screenSize.x / screenSize.y)
+            if ((float)Screen.width / Screen.height < screenSize.x / screenSize.y)
             {
                 //如果需要横向填满屏幕
                 if (scaleType == ScreenScaleType.Fit)
