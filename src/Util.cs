@@ -141,7 +141,7 @@ public  class  Util :MonoBehaviour  {
 						}
 				}
 				// Atan covers only ±π/2, so the quadrant tests below add π or 2π.
-				float Angle = Mathf.Atan ((AOrigin.y - APoint.y) / (AOrigin.x - APoint.x) * 1);
+				float Angle = Mathf.Atan ((AOrigin.y - APoint.y) / (AOrigin.x - APoint.x));
 				
 				if (APoint.x < AOrigin.x && APoint.y > AOrigin.y) {
 						return Angle + Mathf.PI; 
