@@ -1956,13 +1956,14 @@ public class Unit : UnitBasic
 
         // Picks the friend with the lowest share of its maximum life. If even that friend is at
         // 99% or more of its maximum, no one is healed.
-        float minLife = int.MaxValue;
+        float minLifeShare = int.MaxValue;
         int index = 0;
         for (int i = 0; i < tempUnits.Count; i++)
         {
-            if (tempUnits[i].life / tempUnits[i].getMaxLife() < minLife)
+            float lifeShare = tempUnits[i].life / tempUnits[i].getMaxLife();
+            if (lifeShare < minLifeShare)
             {
-                minLife = tempUnits[i].life / tempUnits[i].getMaxLife();
+                minLifeShare = lifeShare;
                 index = i;
             }
         }
